@@ -1,0 +1,8 @@
+using System.Windows;
+
+namespace QLLinhKien
+{
+    public partial class App : Application
+    {
+    }
+}

@@ -1,0 +1,23 @@
+using System.Windows.Controls;
+using System.Windows.Ink;
+using System.Windows.Media.Animation;
+using System.Windows;
+using System.Windows.Controls.DataVisualization;
+using System.Windows.Controls.DataVisualization.Charting;
+using QLLinhKien.GUI.Main;
+using QLLinhKien.BLL;
+using System.Xml.Serialization;
+
+namespace QLLinhKien.GUI.BaoHanh
+{
+    public partial class BaoHanh : System.Windows.Controls.UserControl
+    {
+        /// <summary>
+        /// Only the layout is initialised here; this screen has no code-behind logic.
+        /// </summary>
+        public BaoHanh()
+        {
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,47 @@
+using QLLinhKien.BLL;
+using System.Windows;
+using System.Windows.Controls;
+
+namespace QLLinhKien.GUI.KhachHang
+{
+    public partial class KhachHangInput : Window
+    {
+        KHACHHANG_BLL khbll = new KHACHHANG_BLL();
+        Utility util = new Utility();
+        /// <summary>
+        /// kh is a new KhachHang owned by this dialog; the refresh below updates that instance's
+        /// grid.
+        /// </summary>
+        KhachHang kh = new KhachHang();
+        public KhachHangInput()
+        {
+            InitializeComponent();
+        }
+
+        private void btnLuu_Click(object sender, RoutedEventArgs e)
+        {
+            // All four fields are required, and only exactly empty text is rejected.
+            if(txbHoten.Text == "" || txbCMND.Text == "" || txbDiaChi.Text == "" || txbDienThoai.Text == "")
+            {
+                MessageBox.Show("Bạn nhập thiếu dữ liệu", "Lỗi", MessageBoxButton.OK, MessageBoxImage.Stop);
+            }
+            else
+            {
+                // The code comes from the MAKH column of KHACHHANG and is generated right before
+                // the insert.
+                string ma = util.GenerateCode("KHACHHANG", "MAKH");
+                khbll.insertKH(ma, txbHoten.Text, txbCMND.Text, txbDiaChi.Text, txbDienThoai.Text);
+                MessageBox.Show("Dữ liệu thêm thành công", "Thành công", MessageBoxButton.OK, MessageBoxImage.Information);
+                // The grid is reloaded after the insert so the new row appears.
+                kh.dtgKhachHang.ItemsSource = khbll.load().Tables[0].DefaultView;
+                this.Close();
+            }
+           
+        }
+
+        private void btnHuy_Click(object sender, RoutedEventArgs e)
+        {
+            this.Close();
+        }
+    }
+}
