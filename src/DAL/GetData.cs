@@ -22,6 +22,20 @@ namespace QLLinhKien.DAL
         }
 
         /// <summary>
+        /// sql is a select whose values come as parameters in sp.
+        /// </summary>
+        public DataSet GetDataSet(string sql, SqlParameter[] sp)
+        {
+            SqlCommand comm = new SqlCommand(sql, conn);
+            foreach (SqlParameter sp1 in sp)
+                comm.Parameters.Add(sp1);
+            SqlDataAdapter adapter = new SqlDataAdapter(comm);
+            DataSet ds = new DataSet();
+            adapter.Fill(ds);
+            return ds;
+        }
+
+        /// <summary>
         /// sql is a stored procedure name, and sp must not be null.
         /// </summary>
         public void MyExecuteNonQuery(string sql, SqlParameter[] sp)

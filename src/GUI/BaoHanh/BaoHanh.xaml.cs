@@ -2,9 +2,6 @@ using System.Windows.Controls;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using System.Windows;
-using System.Windows.Controls.DataVisualization;
-using System.Windows.Controls.DataVisualization.Charting;
-using QLLinhKien.GUI.Main;
 using QLLinhKien.BLL;
 using System.Xml.Serialization;
 

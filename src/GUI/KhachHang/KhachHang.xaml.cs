@@ -35,8 +35,9 @@ namespace QLLinhKien.GUI.KhachHang
         private void btnThem_Click(object sender, RoutedEventArgs e)
         {
             KhachHangInput i = new KhachHangInput();
-            // Modal; the grid is not reloaded after it closes.
+            // Modal; the grid is reloaded after it closes, so a customer just added shows.
             i.ShowDialog();
+            dtgKhachHang.ItemsSource = khbll.load().Tables[0].DefaultView;
         }
     }
 }

@@ -8,11 +8,6 @@ namespace QLLinhKien.GUI.KhachHang
     {
         KHACHHANG_BLL khbll = new KHACHHANG_BLL();
         Utility util = new Utility();
-        /// <summary>
-        /// kh is a new KhachHang owned by this dialog; the refresh below updates that instance's
-        /// grid.
-        /// </summary>
-        KhachHang kh = new KhachHang();
         public KhachHangInput()
         {
             InitializeComponent();
@@ -32,8 +27,6 @@ namespace QLLinhKien.GUI.KhachHang
                 string ma = util.GenerateCode("KHACHHANG", "MAKH");
                 khbll.insertKH(ma, txbHoten.Text, txbCMND.Text, txbDiaChi.Text, txbDienThoai.Text);
                 MessageBox.Show("Dữ liệu thêm thành công", "Thành công", MessageBoxButton.OK, MessageBoxImage.Information);
-                // The grid is reloaded after the insert so the new row appears.
-                kh.dtgKhachHang.ItemsSource = khbll.load().Tables[0].DefaultView;
                 this.Close();
             }
            
