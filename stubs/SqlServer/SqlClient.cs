@@ -58,7 +58,7 @@ namespace System.Data.SqlClient
     public class SqlCommand
     {
         const RegexOptions Options = RegexOptions.IgnoreCase | RegexOptions.Singleline;
-        const string Path = @"\s*=\s*'((?:[^']|'')*)'";
+        const string Disk = @"\s*=\s*'((?:[^']|'')*)'";
         readonly string text;
         internal readonly SqlConnection Connection;
 
@@ -77,7 +77,7 @@ namespace System.Data.SqlClient
         {
             if (CommandType == CommandType.Text)
             {
-                Match m = Regex.Match(text, @"^backup\s+database\s+\w+\s+to\s+disk" + Path, Options);
+                Match m = Regex.Match(text, @"^backup\s+database\s+\w+\s+to\s+disk" + Disk, Options);
                 if (m.Success)
                 {
                     string file = m.Groups[1].Value.Replace("''", "'");
@@ -86,7 +86,7 @@ namespace System.Data.SqlClient
                         Connection.Sqlite.BackupDatabase(target);
                     return -1;
                 }
-                m = Regex.Match(text, @"^restore\s+database\s+\w+\s+from\s+disk" + Path, Options);
+                m = Regex.Match(text, @"^restore\s+database\s+\w+\s+from\s+disk" + Disk, Options);
                 if (m.Success)
                 {
                     using (SqliteConnection source = new SqliteConnection("Data Source=" + m.Groups[1].Value.Replace("''", "'") + ";Mode=ReadOnly;Pooling=False"))
