@@ -62,6 +62,11 @@ namespace QLLinhKien.Tests
             Assert.Equal(new[] { "Nguyễn Văn An" }, Column(kh.SearchMaKH(ma), "Tên KH"));
             Assert.Contains(ma, Column(kh.SearchTenKH("Văn An"), "Mã KH"));
             Assert.Empty(kh.SearchTenKH("Không ai").Tables[0].Rows);
+
+            // A failed insert leaves the shared connection closed for the next one.
+            Assert.ThrowsAny<Exception>(() => kh.insertKH(ma, "Trần Bình", "2", "Huế", "2"));
+            kh.insertKH(util.GenerateCode("KHACHHANG", "MAKH"), "Trần Bình", "2", "Huế", "2");
+            Assert.Single(kh.SearchTenKH("Trần Bình").Tables[0].Rows);
         }
 
         [Fact]
@@ -141,6 +146,8 @@ namespace QLLinhKien.Tests
         {
             string file = Path.Combine(Path.GetTempPath(), "QLCUAHANGLINHKIEN.bak");
             Backup_Restore br = new Backup_Restore();
+            // A failed restore leaves the shared connection closed for the backup.
+            Assert.ThrowsAny<Exception>(() => br.restore(file + ".none"));
             br.backup(file);
             new GetData().RunSql("insert into LOAIHANG values ('LH99', 'RAM')");
             Assert.Single(util.GetName("LH99", "MaLoai", "LOAIHANG").Tables[0].Rows);

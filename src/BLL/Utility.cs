@@ -53,7 +53,7 @@ namespace QLLinhKien.BLL
         {
             try
             {
-                string pattern = ChuoiCon.ToUpper();
+                string pattern = Regex.Escape(ChuoiCon.ToUpper());
                 Regex regex = new Regex(pattern);
                 if (regex.IsMatch(ChuoiCha.ToUpper()))
                 {
@@ -68,6 +68,7 @@ namespace QLLinhKien.BLL
         {
             try
             {
+                str = str.Trim();
                 string strTemp = str.ToLower();
                 string pattern = @" [\w-;]";
                 List<string> listString = new List<string>();

@@ -49,8 +49,14 @@ namespace QLLinhKien.DAL
                 comm.Parameters.Add(sp1);
             }
             conn.Open();
-            comm.ExecuteNonQuery();
-            conn.Close();
+            try
+            {
+                comm.ExecuteNonQuery();
+            }
+            finally
+            {
+                conn.Close();
+            }
         }
         public void RunSql(string sql)
         {
@@ -59,8 +65,14 @@ namespace QLLinhKien.DAL
             // Plain-text statements get only five seconds to run.
             comm.CommandTimeout = 5;
             conn.Open();
-            comm.ExecuteNonQuery();
-            conn.Close();
+            try
+            {
+                comm.ExecuteNonQuery();
+            }
+            finally
+            {
+                conn.Close();
+            }
         }
     }
 }

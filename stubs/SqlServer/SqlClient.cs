@@ -23,6 +23,9 @@ namespace System.Data.SqlClient
 
         public void Open()
         {
+            // As SQL Server's client, an open connection cannot be opened again.
+            if (Sqlite.State == ConnectionState.Open)
+                throw new InvalidOperationException("The connection was not closed. The connection's current state is open.");
             Sqlite.Open();
         }
 

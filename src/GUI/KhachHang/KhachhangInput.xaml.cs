@@ -15,8 +15,8 @@ namespace QLLinhKien.GUI.KhachHang
 
         private void btnLuu_Click(object sender, RoutedEventArgs e)
         {
-            // All four fields are required, and only exactly empty text is rejected.
-            if(txbHoten.Text == "" || txbCMND.Text == "" || txbDiaChi.Text == "" || txbDienThoai.Text == "")
+            // All four fields are required; one that is empty or holds only spaces is rejected.
+            if(txbHoten.Text.Trim() == "" || txbCMND.Text.Trim() == "" || txbDiaChi.Text.Trim() == "" || txbDienThoai.Text.Trim() == "")
             {
                 MessageBox.Show("Bạn nhập thiếu dữ liệu", "Lỗi", MessageBoxButton.OK, MessageBoxImage.Stop);
             }

@@ -19,8 +19,8 @@ namespace QLLinhKien.GUI.NhaSX
 
         private void btnLuu_Click(object sender, RoutedEventArgs e)
         {
-            // Only exactly empty text is rejected, so a field holding just spaces passes.
-            if (txtNhaSX.Text == "" || txtDiaChi.Text == "" || txtWebsite.Text == "" || txtEmail.Text == "" || txtDienThoai.Text == "")
+            // A field that is empty or holds only spaces is rejected.
+            if (txtNhaSX.Text.Trim() == "" || txtDiaChi.Text.Trim() == "" || txtWebsite.Text.Trim() == "" || txtEmail.Text.Trim() == "" || txtDienThoai.Text.Trim() == "")
             {
                 MessageBox.Show("Bạn nhập thiếu dữ liệu", "Lỗi", MessageBoxButton.OK, MessageBoxImage.Stop);
             }
