@@ -46,7 +46,7 @@ namespace QLLinhKien.BLL
             getData.MyExecuteNonQuery("insertMH", param);
         }
 
-        public void updateMH(String _prev, String mamh, String maloai, String tenmh, String mansx, String giamua, String giaban, String thue, String tgbaohanh, String manuocsx)
+        public void updateMH(String mamh_prev, String mamh, String maloai, String tenmh, String mansx, String giamua, String giaban, String thue, String tgbaohanh, String manuocsx)
         {
             // Slot 0 is filled last, but every slot 0 to 9 is set before the call; the procedure
             // binds by name, so array position is irrelevant.
@@ -61,7 +61,7 @@ namespace QLLinhKien.BLL
             param[8] = new SqlParameter("@tgbaohanh", tgbaohanh);
             param[9] = new SqlParameter("@manuocsx", manuocsx);
             // The previous item code locates the row, so the item code itself can be edited.
-            param[0] = new SqlParameter("@mamh_prev", _prev);
+            param[0] = new SqlParameter("@mamh_prev", mamh_prev);
             getData.MyExecuteNonQuery("updateMH", param);
         }
 

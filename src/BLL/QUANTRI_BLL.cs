@@ -64,7 +64,7 @@ namespace QLLinhKien.BLL
             param[3] = new SqlParameter("@khquyen", khquyen);
             getData.MyExecuteNonQuery("insertQT", param);
         }
-        public void updateQT(String _prev, String taikhoan, String matkhau, String manv, String khquyen)
+        public void updateQT(String taikhoan_prev, String taikhoan, String matkhau, String manv, String khquyen)
         {
             SqlParameter[] param = new SqlParameter[5];
             param[0] = new SqlParameter("@taikhoan", taikhoan);
@@ -73,7 +73,7 @@ namespace QLLinhKien.BLL
             param[3] = new SqlParameter("@khquyen", khquyen);
             // The old account name identifies the row, which lets the account name itself be
             // changed.
-            param[4] = new SqlParameter("@taikhoan_prev", _prev);
+            param[4] = new SqlParameter("@taikhoan_prev", taikhoan_prev);
 
             getData.MyExecuteNonQuery("updateQT", param);
         }

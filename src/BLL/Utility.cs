@@ -234,10 +234,10 @@ namespace QLLinhKien.BLL
             return s;
         }
 
-        public string ConverDateFormat(string abc)
+        public string ConverDateFormat(string strDate)
         {
             string[] tmp = new string[3];
-            tmp = abc.Split('/');  
+            tmp = strDate.Split('/');  
             return tmp[1] + "/" + tmp[0] + "/" + tmp[2];
         }
     }
